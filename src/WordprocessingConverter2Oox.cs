@@ -1,10 +1,14 @@
     using System;
+    using System.CodeDom.Compiler;
     using System.Collections.Generic;
+    using System.IO;
+    using System.Xml;
     using System.Xml.Schema;
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using System.Xml.Xsl.Runtime;
     
+    [GeneratedCode("System.Xml.Xsl.XslCompiledTransform", "4.0.0.0")]
     public static partial class WordprocessingConverter2Oox {
 
         /// <summary>
@@ -20,7 +24,7 @@
             // the attribute is missing, every later set is empty and the helpers below get empty
             // node sets.
             XmlQueryNodeSequence contextAttributes = new XmlQueryNodeSequence();
-            XPathNavigator attributeNavigator = XmlQueryRuntime.SyncToNavigator(null, context);
+            XPathNavigator attributeNavigator = SyncToNavigator(null, context);
             if (attributeNavigator.MoveToAttribute(runtime.GetAtomizedName(5), runtime.GetAtomizedName(39))) {
                 contextAttributes.AddClone(attributeNavigator);
             }
@@ -77,7 +81,7 @@
                             // One navigator is reused for every style element. MoveToAttribute
                             // moves it onto the attribute, so it must be resynced before each
                             // test.
-                            styleAttribute = XmlQueryRuntime.SyncToNavigator(styleAttribute, styleIterator.Current);
+                            styleAttribute = SyncToNavigator(styleAttribute, styleIterator.Current);
                             if (styleAttribute.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(9))) {
                                 for (int valueIndex = 0; valueIndex < contextAttributes.Count; valueIndex++) {
                                     // The comparison is ordinal and case-sensitive. A style name
@@ -385,6 +389,476 @@
             // Closes v:shape, then w:pict, then the w:r opened at the top, in that nesting order.
             output.WriteEndElement();
             output.WriteEndElementUnchecked("w", "pict", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+            output.WriteEndElement();
+        }
+
+        // The compiled stylesheet's static data, which XslCompiledTransform.Load(Type) reads: the
+        // output settings and the names table. No extension types are bound.
+        private static byte[] staticData = WriteStaticData();
+        private static Type[] ebTypes = null;
+
+        /// <summary>
+        /// Writes the static data with the names table that runtime.GetAtomizedName(n) reads:
+        /// entry n is the name numbered n below, and every number not listed is empty.
+        /// </summary>
+        private static byte[] WriteStaticData() {
+            Dictionary<int, string> names = new Dictionary<int, string> {
+                { 1, "urn:oasis:names:tc:opendocument:xmlns:office:1.0" },
+                { 5, "style-name" },
+                { 6, "urn:oasis:names:tc:opendocument:xmlns:text:1.0" },
+                { 9, "urn:oasis:names:tc:opendocument:xmlns:style:1.0" },
+                { 10, "document-styles" },
+                { 17, "name" },
+                { 25, "styles" },
+                { 36, "style" },
+                { 39, "urn:oasis:names:tc:opendocument:xmlns:drawing:1.0" },
+                { 127, "urn:oasis:names:tc:opendocument:xmlns:svg-compatible:1.0" },
+                { 132, "desc" },
+                { 196, "fixed" },
+                { 200, "document-content" },
+                { 201, "body" },
+                { 202, "text" },
+                { 203, "p" },
+                { 204, "h" },
+                { 205, "line" },
+                { 206, "author-name" },
+                { 207, "author-initials" },
+                { 208, "initial-creator" },
+                { 209, "creator" },
+                { 210, "description" },
+                { 211, "subject" },
+                { 212, "keywords" },
+                { 213, "title" },
+                { 214, "editing-cycles" },
+                { 215, "sender-firstname" },
+                { 216, "sender-initials" },
+                { 217, "sender-street" },
+                { 218, "sender-title" },
+                { 219, "sender-company" },
+                { 220, "template-name" },
+                { 221, "automatic-styles" },
+                { 222, "family" },
+                { 223, "graphic-properties" },
+                { 224, "x1" },
+                { 225, "y1" },
+                { 226, "x2" },
+                { 227, "y2" },
+                { 228, "z-index" },
+                { 229, "run-through" },
+                { 230, "horizontal-rel" },
+                { 231, "vertical-rel" },
+                { 232, "stroke-color" },
+                { 233, "stroke-width" },
+                { 234, "stroke" },
+                { 235, "marker-start" },
+                { 236, "marker-end" },
+                { 237, "wrap" },
+            };
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(stream);
+            writer.Write((byte)0);          // format version
+            writer.Write(65001);            // output settings: UTF-8
+            writer.Write(false);            // OmitXmlDeclaration
+            writer.Write((sbyte)0);         // NewLineHandling.Replace
+            writer.Write(true);             // NewLineChars
+            writer.Write("\n");
+            writer.Write((sbyte)0);         // Indent: no
+            writer.Write(true);             // IndentChars
+            writer.Write("  ");
+            writer.Write(false);            // NewLineOnAttributes
+            writer.Write(false);            // CloseOutput
+            writer.Write((sbyte)0);         // ConformanceLevel.Auto
+            writer.Write(true);             // CheckCharacters
+            writer.Write((sbyte)0);         // output method: Xml
+            writer.Write(0);                // CDATA section names
+            writer.Write(false);            // MergeCDataSections
+            writer.Write(false);            // MediaType
+            writer.Write(false);            // DocTypeSystem
+            writer.Write(false);            // DocTypePublic
+            writer.Write((sbyte)0);         // Standalone.Omit
+            writer.Write(true);             // AutoXmlDeclaration
+            writer.Write(true);             // ReadOnly
+            writer.Write(0);                // whitespace rules
+            writer.Write(238);              // the names table
+            for (int nameIndex = 0; nameIndex < 238; nameIndex++) {
+                string name;
+                writer.Write(names.TryGetValue(nameIndex, out name) ? name : "");
+            }
+            for (int countIndex = 0; countIndex < 6; countIndex++) {
+                writer.Write(0);            // prefix mappings, filters, types, collations, globals, early-bound types
+            }
+            writer.Flush();
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// The stylesheet's entry: w:document and w:body, and a w:p for each text:p and text:h
+        /// child of office:document-content/office:body/office:text, whose child nodes go to rk.
+        /// </summary>
+        private static void Execute(XmlQueryRuntime runtime) {
+            XmlQueryOutput output = runtime.Output;
+            output.WriteStartRoot();
+            output.WriteStartElement("w", "document", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+            output.WriteStartElement("w", "body", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+            ElementContentIterator documentIterator = default(ElementContentIterator);
+            ElementContentIterator bodyIterator = default(ElementContentIterator);
+            ElementContentIterator textIterator = default(ElementContentIterator);
+            ContentIterator paragraphIterator = default(ContentIterator);
+            ContentIterator childIterator = default(ContentIterator);
+            documentIterator.Create(runtime.ExternalContext.DefaultDataSource, runtime.GetAtomizedName(200), runtime.GetAtomizedName(1));
+            while (documentIterator.MoveNext()) {
+                bodyIterator.Create(documentIterator.Current, runtime.GetAtomizedName(201), runtime.GetAtomizedName(1));
+                while (bodyIterator.MoveNext()) {
+                    textIterator.Create(bodyIterator.Current, runtime.GetAtomizedName(202), runtime.GetAtomizedName(1));
+                    while (textIterator.MoveNext()) {
+                        paragraphIterator.Create(textIterator.Current);
+                        while (paragraphIterator.MoveNext()) {
+                            XPathNavigator paragraph = paragraphIterator.Current;
+                            if (paragraph.NodeType != XPathNodeType.Element || !(runtime.IsQNameEqual(paragraph, 203, 6) || runtime.IsQNameEqual(paragraph, 204, 6))) {
+                                continue;
+                            }
+                            output.WriteStartElement("w", "p", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+                            childIterator.Create(paragraph);
+                            while (childIterator.MoveNext()) {
+                                rk(runtime, childIterator.Current);
+                            }
+                            output.WriteEndElement();
+                        }
+                    }
+                }
+            }
+            output.WriteEndElement();
+            output.WriteEndElement();
+            output.WriteEndRoot();
+        }
+
+        /// <summary>
+        /// The apply-templates of paragraph content. A text node becomes w:r/w:t, draw:line and the
+        /// field elements go to their writers, and any other element passes its child nodes on.
+        /// Every write here is checked, since it may be the first content of an element whose
+        /// attributes were written unchecked.
+        /// </summary>
+        private static void rk(XmlQueryRuntime runtime, XPathNavigator node) {
+            XmlQueryOutput output = runtime.Output;
+            if (node.NodeType == XPathNodeType.Text || node.NodeType == XPathNodeType.SignificantWhitespace || node.NodeType == XPathNodeType.Whitespace) {
+                output.WriteStartElement("w", "r", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+                output.WriteStartElement("w", "t", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
+                output.WriteStartAttributeUnchecked("xml", "space", "http://www.w3.org/XML/1998/namespace");
+                output.WriteStringUnchecked("preserve");
+                output.WriteEndAttributeUnchecked();
+                output.WriteString(node.Value);
+                output.WriteEndElement();
+                output.WriteEndElement();
+            } else if (node.NodeType != XPathNodeType.Element) {
+                return;
+            } else if (runtime.IsQNameEqual(node, 205, 39)) {
+                WritePictShapes(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 206, 6)) {
+                WriteUserNameField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 207, 6)) {
+                WriteUserInitialsField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 208, 6)) {
+                WriteAuthorField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 209, 6)) {
+                WriteLastSavedByField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 210, 6)) {
+                WriteCommentsField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 211, 6)) {
+                WriteSubjectField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 212, 6)) {
+                WriteKeywordsField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 213, 6)) {
+                WriteTitleField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 214, 6)) {
+                WriteRevisionNumberField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 215, 6)) {
+                WriteUserNameValueField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 216, 6)) {
+                WriteUserInitialsValueField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 217, 6)) {
+                WriteUserAddressField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 218, 6)) {
+                WriteTitleValueField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 219, 6)) {
+                WriteCompanyPropertyField(runtime, node);
+            } else if (runtime.IsQNameEqual(node, 220, 6)) {
+                WriteTemplateField(runtime, node);
+            } else {
+                ContentIterator childIterator = default(ContentIterator);
+                childIterator.Create(node);
+                while (childIterator.MoveNext()) {
+                    rk(runtime, childIterator.Current);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Moves navigatorThis onto navigatorThat where it can, else returns a clone of
+        /// navigatorThat.
+        /// </summary>
+        private static XPathNavigator SyncToNavigator(XPathNavigator navigatorThis, XPathNavigator navigatorThat) {
+            if (navigatorThis != null && navigatorThis.MoveTo(navigatorThat)) {
+                return navigatorThis;
+            }
+            return navigatorThat.Clone();
+        }
+
+        // The five keys over style:style elements by style:name, each with its own index id:
+        // h those in office:automatic-styles, i those in office:styles, j those of the graphic
+        // family, k those of the presentation family, l those with a style:graphic-properties child.
+        private static IList<XPathNavigator> h(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+            return StyleKey(runtime, context, 0, value);
+        }
+
+        private static IList<XPathNavigator> i(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+            return StyleKey(runtime, context, 1, value);
+        }
+
+        private static IList<XPathNavigator> j(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+            return StyleKey(runtime, context, 2, value);
+        }
+
+        private static IList<XPathNavigator> k(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+            return StyleKey(runtime, context, 3, value);
+        }
+
+        private static IList<XPathNavigator> l(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+            return StyleKey(runtime, context, 4, value);
+        }
+
+        /// <summary>
+        /// Looks value up in key keyId of the context's document. The first lookup in a document
+        /// fills the index with each style:style element that the key matches, under its
+        /// style:name.
+        /// </summary>
+        private static IList<XPathNavigator> StyleKey(XmlQueryRuntime runtime, XPathNavigator context, int keyId, string value) {
+            XmlILIndex index;
+            if (!runtime.FindIndex(context, keyId, out index)) {
+                XPathNavigator root = context.Clone();
+                root.MoveToRoot();
+                DescendantIterator styleIterator = default(DescendantIterator);
+                styleIterator.Create(root, runtime.GetTypeFilter(XPathNodeType.Element), false);
+                XPathNavigator navigator = null;
+                while (styleIterator.MoveNext()) {
+                    XPathNavigator style = styleIterator.Current;
+                    if (!runtime.IsQNameEqual(style, 36, 9)) {
+                        continue;
+                    }
+                    navigator = SyncToNavigator(navigator, style);
+                    bool matches;
+                    switch (keyId) {
+                        case 0:
+                            matches = navigator.MoveToParent() && runtime.IsQNameEqual(navigator, 221, 1);
+                            break;
+                        case 1:
+                            matches = navigator.MoveToParent() && runtime.IsQNameEqual(navigator, 25, 1);
+                            break;
+                        case 2:
+                            matches = navigator.MoveToAttribute(runtime.GetAtomizedName(222), runtime.GetAtomizedName(9)) && navigator.Value == "graphic";
+                            break;
+                        case 3:
+                            matches = navigator.MoveToAttribute(runtime.GetAtomizedName(222), runtime.GetAtomizedName(9)) && navigator.Value == "presentation";
+                            break;
+                        default:
+                            matches = navigator.MoveToChild(runtime.GetAtomizedName(223), runtime.GetAtomizedName(9));
+                            break;
+                    }
+                    navigator = SyncToNavigator(navigator, style);
+                    if (matches && navigator.MoveToAttribute(runtime.GetAtomizedName(17), runtime.GetAtomizedName(9))) {
+                        index.Add(navigator.Value, style.Clone());
+                    }
+                }
+            }
+            return index.Lookup(value);
+        }
+
+        /// <summary>
+        /// Reads a property of the merged style set: the attribute on the style:graphic-properties
+        /// child of the first style, in the set's order, that has it. Null where none has it.
+        /// </summary>
+        private static string GraphicProperty(XmlQueryRuntime runtime, IList<XPathNavigator> styles, int localNameIndex, int namespaceIndex) {
+            XPathNavigator navigator = null;
+            for (int styleIndex = 0; styleIndex < styles.Count; styleIndex++) {
+                navigator = SyncToNavigator(navigator, styles[styleIndex]);
+                if (navigator.MoveToChild(runtime.GetAtomizedName(223), runtime.GetAtomizedName(9)) && navigator.MoveToAttribute(runtime.GetAtomizedName(localNameIndex), runtime.GetAtomizedName(namespaceIndex))) {
+                    return navigator.Value;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A length in cm, mm, in, pt, pc or px, in points. An empty one counts as 0.
+        /// </summary>
+        private static double ToPoints(string length) {
+            if (length.Length == 0) {
+                return 0;
+            }
+            int unitStart = length.Length;
+            while (unitStart > 0 && char.IsLetter(length[unitStart - 1])) {
+                unitStart--;
+            }
+            double number = XsltConvert.ToDouble(length.Substring(0, unitStart));
+            switch (length.Substring(unitStart)) {
+                case "cm": return number * 72 / 2.54;
+                case "mm": return number * 72 / 25.4;
+                case "in": return number * 72;
+                case "pc": return number * 12;
+                case "px": return number * 0.75;
+                default: return number;
+            }
+        }
+
+        /// <summary>
+        /// Writes the line's position and size into the open style attribute, with the flips that
+        /// a line drawn right to left or bottom to top needs: the shapetype's path always runs from
+        /// the top-left to the bottom-right corner.
+        /// </summary>
+        private static void cq(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator shape) {
+            XmlQueryOutput output = runtime.Output;
+            double x1 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(224), runtime.GetAtomizedName(127)));
+            double y1 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(225), runtime.GetAtomizedName(127)));
+            double x2 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(226), runtime.GetAtomizedName(127)));
+            double y2 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(227), runtime.GetAtomizedName(127)));
+            output.WriteStringUnchecked("position:absolute;margin-left:" + XsltConvert.ToString(Math.Min(x1, x2)) + "pt;margin-top:" + XsltConvert.ToString(Math.Min(y1, y2))
+                + "pt;width:" + XsltConvert.ToString(Math.Abs(x2 - x1)) + "pt;height:" + XsltConvert.ToString(Math.Abs(y2 - y1)) + "pt");
+            if (x2 < x1 && y2 < y1) {
+                output.WriteStringUnchecked(";flip:x y");
+            } else if (x2 < x1) {
+                output.WriteStringUnchecked(";flip:x");
+            } else if (y2 < y1) {
+                output.WriteStringUnchecked(";flip:y");
+            }
+        }
+
+        /// <summary>
+        /// Writes the z-index into the open style attribute: the shape's draw:z-index plus 1,
+        /// negative where the style runs the shape behind the text.
+        /// </summary>
+        private static void cm(XmlQueryRuntime runtime, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
+            string zIndex = shapes[0].GetAttribute(runtime.GetAtomizedName(228), runtime.GetAtomizedName(39));
+            double order = (zIndex.Length == 0) ? 1 : XsltConvert.ToDouble(zIndex) + 1;
+            if (GraphicProperty(runtime, styles, 229, 9) == "background") {
+                order = -order;
+            }
+            runtime.Output.WriteStringUnchecked(";z-index:" + XsltConvert.ToString(order));
+        }
+
+        /// <summary>
+        /// Writes into the open style attribute what the horizontal and vertical positions are
+        /// relative to, each only where the style's value maps to a VML one.
+        /// </summary>
+        private static void ed(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
+            string horizontal = PositionRelativeTo(GraphicProperty(runtime, styles, 230, 9));
+            if (horizontal != null) {
+                runtime.Output.WriteStringUnchecked(";mso-position-horizontal-relative:" + horizontal);
+            }
+            string vertical = PositionRelativeTo(GraphicProperty(runtime, styles, 231, 9));
+            if (vertical != null) {
+                runtime.Output.WriteStringUnchecked(";mso-position-vertical-relative:" + vertical);
+            }
+        }
+
+        private static string PositionRelativeTo(string relation) {
+            switch (relation) {
+                case "page": return "page";
+                case "page-content": return "margin";
+                case "paragraph":
+                case "paragraph-content": return "text";
+                case "char": return "char";
+                case "line": return "line";
+                default: return null;
+            }
+        }
+
+        /// <summary>
+        /// Writes strokecolor and strokeweight onto v:shape, each only where the style has it.
+        /// </summary>
+        private static void co(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
+            XmlQueryOutput output = runtime.Output;
+            string strokeColor = GraphicProperty(runtime, styles, 232, 127);
+            if (strokeColor != null) {
+                output.WriteStartAttributeUnchecked("strokecolor");
+                output.WriteStringUnchecked(strokeColor);
+                output.WriteEndAttributeUnchecked();
+            }
+            string strokeWidth = GraphicProperty(runtime, styles, 233, 127);
+            if (strokeWidth != null) {
+                output.WriteStartAttributeUnchecked("strokeweight");
+                output.WriteStringUnchecked(XsltConvert.ToString(ToPoints(strokeWidth)) + "pt");
+                output.WriteEndAttributeUnchecked();
+            }
+        }
+
+        /// <summary>
+        /// Writes stroked="f" onto v:shape where the style draws no stroke.
+        /// </summary>
+        private static void cr(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
+            if (GraphicProperty(runtime, styles, 234, 39) == "none") {
+                XmlQueryOutput output = runtime.Output;
+                output.WriteStartAttributeUnchecked("stroked");
+                output.WriteStringUnchecked("f");
+                output.WriteEndAttributeUnchecked();
+            }
+        }
+
+        /// <summary>
+        /// Writes a v:stroke child for a dashed stroke and for arrows at either end; no child where
+        /// the style has none of them. Its start is checked, since it may be v:shape's first child.
+        /// </summary>
+        private static void ej(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
+            bool dashed = GraphicProperty(runtime, styles, 234, 39) == "dash";
+            bool startArrow = !string.IsNullOrEmpty(GraphicProperty(runtime, styles, 235, 39));
+            bool endArrow = !string.IsNullOrEmpty(GraphicProperty(runtime, styles, 236, 39));
+            if (!dashed && !startArrow && !endArrow) {
+                return;
+            }
+            XmlQueryOutput output = runtime.Output;
+            output.WriteStartElement("v", "stroke", "urn:schemas-microsoft-com:vml");
+            if (dashed) {
+                output.WriteStartAttributeUnchecked("dashstyle");
+                output.WriteStringUnchecked("dash");
+                output.WriteEndAttributeUnchecked();
+            }
+            if (startArrow) {
+                output.WriteStartAttributeUnchecked("startarrow");
+                output.WriteStringUnchecked("block");
+                output.WriteEndAttributeUnchecked();
+            }
+            if (endArrow) {
+                output.WriteStartAttributeUnchecked("endarrow");
+                output.WriteStringUnchecked("block");
+                output.WriteEndAttributeUnchecked();
+            }
+            output.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Writes a w10:wrap child from the style's wrap mode; no child where the shape runs
+        /// through the text or the style says nothing. Its start is checked, since it may be
+        /// v:shape's first child.
+        /// </summary>
+        private static void ei(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
+            string wrapType;
+            switch (GraphicProperty(runtime, styles, 237, 9)) {
+                case "none":
+                    wrapType = "topAndBottom";
+                    break;
+                case "left":
+                case "right":
+                case "parallel":
+                case "dynamic":
+                case "biggest":
+                    wrapType = "square";
+                    break;
+                default:
+                    return;
+            }
+            XmlQueryOutput output = runtime.Output;
+            output.WriteStartElement("w10", "wrap", "urn:schemas-microsoft-com:office:word");
+            output.WriteStartAttributeUnchecked("type");
+            output.WriteStringUnchecked(wrapType);
+            output.WriteEndAttributeUnchecked();
             output.WriteEndElement();
         }
     }
