@@ -2,7 +2,6 @@
     using System.CodeDom.Compiler;
     using System.Collections.Generic;
     using System.IO;
-    using System.Xml;
     using System.Xml.Schema;
     using System.Xml.XPath;
     using System.Xml.Xsl;
