@@ -478,8 +478,12 @@
             writer.Write(true);             // AutoXmlDeclaration
             writer.Write(true);             // ReadOnly
             writer.Write(0);                // whitespace rules
-            writer.Write(238);              // the names table
-            for (int nameIndex = 0; nameIndex < 238; nameIndex++) {
+            int nameCount = 0;
+            foreach (int nameIndex in names.Keys) {
+                nameCount = Math.Max(nameCount, nameIndex + 1);
+            }
+            writer.Write(nameCount);        // the names table
+            for (int nameIndex = 0; nameIndex < nameCount; nameIndex++) {
                 string name;
                 writer.Write(names.TryGetValue(nameIndex, out name) ? name : "");
             }
@@ -534,8 +538,8 @@
         /// <summary>
         /// The apply-templates of paragraph content. A text node becomes w:r/w:t, draw:line and the
         /// field elements go to their writers, and any other element passes its child nodes on.
-        /// Every write here is checked, since it may be the first content of an element whose
-        /// attributes were written unchecked.
+        /// Each element and text starts through a checked call, since it may be the first content
+        /// of an element whose attributes were written unchecked.
         /// </summary>
         private static void rk(XmlQueryRuntime runtime, XPathNavigator node) {
             XmlQueryOutput output = runtime.Output;
