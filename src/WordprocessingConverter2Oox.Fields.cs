@@ -2,7 +2,7 @@ public static partial class WordprocessingConverter2Oox
 {
 	/// <summary>
 	/// Writes w:fldSimple with a fixed USERNAME instruction, then a w:fldLock of 0 or 1 read from
-	/// at, then each child node of at passed to rk. Nothing from at's own value enters the
+	/// at, then each child node of at passed to WriteParagraphContent. Nothing from at's own value enters the
 	/// instruction.
 	/// </summary>
 	private static void WriteUserNameField(System.Xml.Xsl.Runtime.XmlQueryRuntime n, System.Xml.XPath.XPathNavigator at)
@@ -47,7 +47,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		// This must come after the child loop, so anything written during the loop lands inside
 		// w:fldSimple.
@@ -86,7 +86,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -121,7 +121,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -156,7 +156,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -191,7 +191,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -226,7 +226,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -261,7 +261,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -296,7 +296,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -335,7 +335,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -369,7 +369,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -403,7 +403,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -425,7 +425,7 @@ public static partial class WordprocessingConverter2Oox
 
 	/// <summary>
 	/// No w:fldLock is written, so this field is never locked, whatever the source says. Child
-	/// nodes of at are still passed to rk after the instruction.
+	/// nodes of at are still passed to WriteParagraphContent after the instruction.
 	/// </summary>
 	private static void WriteCompanyPropertyField(System.Xml.Xsl.Runtime.XmlQueryRuntime n, System.Xml.XPath.XPathNavigator at)
 	{
@@ -440,14 +440,14 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
 
 	/// <summary>
 	/// Shaped like WriteCompanyPropertyField: a fixed instruction, no lock attribute, and each
-	/// child of at passed to rk.
+	/// child of at passed to WriteParagraphContent.
 	/// </summary>
 	private static void WriteTemplateField(System.Xml.Xsl.Runtime.XmlQueryRuntime n, System.Xml.XPath.XPathNavigator at)
 	{
@@ -462,7 +462,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}
@@ -497,7 +497,7 @@ public static partial class WordprocessingConverter2Oox
 		contentIterator.Create(at);
 		while (contentIterator.MoveNext())
 		{
-			rk(n, contentIterator.Current);
+			WriteParagraphContent(n, contentIterator.Current);
 		}
 		xmlQueryOutput.WriteEndElement();
 	}

@@ -33,23 +33,23 @@
             XmlQueryNodeSequence keyedNodes = new XmlQueryNodeSequence();
             for (int attributeIndex = 0; attributeIndex < contextAttributes.Count; attributeIndex++) {
                 string attributeValue = contextAttributes[attributeIndex].Value;
-                IList<XPathNavigator> found = h(runtime, context, attributeValue);
+                IList<XPathNavigator> found = AutomaticStyleKey(runtime, context, attributeValue);
                 for (int foundIndex = 0; foundIndex < found.Count; foundIndex++) {
                     keyedNodes.AddClone(found[foundIndex]);
                 }
-                found = i(runtime, context, attributeValue);
+                found = CommonStyleKey(runtime, context, attributeValue);
                 for (int foundIndex = 0; foundIndex < found.Count; foundIndex++) {
                     keyedNodes.AddClone(found[foundIndex]);
                 }
-                found = j(runtime, context, attributeValue);
+                found = GraphicStyleKey(runtime, context, attributeValue);
                 for (int foundIndex = 0; foundIndex < found.Count; foundIndex++) {
                     keyedNodes.AddClone(found[foundIndex]);
                 }
-                found = k(runtime, context, attributeValue);
+                found = PresentationStyleKey(runtime, context, attributeValue);
                 for (int foundIndex = 0; foundIndex < found.Count; foundIndex++) {
                     keyedNodes.AddClone(found[foundIndex]);
                 }
-                found = l(runtime, context, attributeValue);
+                found = GraphicPropertiesStyleKey(runtime, context, attributeValue);
                 for (int foundIndex = 0; foundIndex < found.Count; foundIndex++) {
                     keyedNodes.AddClone(found[foundIndex]);
                 }
@@ -191,10 +191,11 @@
                 output.WriteEndAttributeUnchecked();
             }
 
-            // The style attribute stays open until the WriteEndAttributeUnchecked after ed.
-            // Everything cq, cm and ed write in between becomes part of its value, in call order.
+            // The style attribute stays open until the WriteEndAttributeUnchecked after
+            // WritePositionRelative. Everything WriteLineGeometry, WriteZIndex and
+            // WritePositionRelative write in between becomes part of its value, in call order.
             output.WriteStartAttributeUnchecked("style");
-            cq(runtime, context, context);
+            WriteLineGeometry(runtime, context, context);
 
             int leftIndex;
             int rightIndex;
@@ -236,7 +237,7 @@
             }
             // Here the context node is handed over as a one-node sequence, next to the merged set.
             XmlQueryNodeSequence contextNodes1 = new XmlQueryNodeSequence(context);
-            cm(runtime, combinedNodes1, contextNodes1);
+            WriteZIndex(runtime, combinedNodes1, contextNodes1);
 
             UnionIterator union2 = default(UnionIterator);
             union2.Create(runtime);
@@ -265,7 +266,7 @@
                 }
             }
             XmlQueryNodeSequence contextNodes2 = new XmlQueryNodeSequence(context);
-            ed(runtime, context, combinedNodes2, contextNodes2);
+            WritePositionRelative(runtime, context, combinedNodes2, contextNodes2);
             output.WriteEndAttributeUnchecked();
             // connectortype is written after style is closed and before the helpers that follow.
             // All attributes of v:shape must be written before its first child.
@@ -299,7 +300,7 @@
                         break;
                 }
             }
-            co(runtime, context, combinedNodes3);
+            WriteStrokeColorAndWeight(runtime, context, combinedNodes3);
 
             UnionIterator union4 = default(UnionIterator);
             union4.Create(runtime);
@@ -327,7 +328,7 @@
                         break;
                 }
             }
-            cr(runtime, combinedNodes4);
+            WriteStroked(runtime, combinedNodes4);
 
             UnionIterator union5 = default(UnionIterator);
             union5.Create(runtime);
@@ -355,7 +356,7 @@
                         break;
                 }
             }
-            ej(runtime, context, combinedNodes5);
+            WriteStrokeElement(runtime, context, combinedNodes5);
 
             UnionIterator union6 = default(UnionIterator);
             union6.Create(runtime);
@@ -383,7 +384,7 @@
                         break;
                 }
             }
-            ei(runtime, combinedNodes6);
+            WriteWrap(runtime, combinedNodes6);
 
             // Closes v:shape, then w:pict, then the w:r opened at the top, in that nesting order.
             output.WriteEndElement();
@@ -496,7 +497,8 @@
 
         /// <summary>
         /// The stylesheet's entry: w:document and w:body, and a w:p for each text:p and text:h
-        /// child of office:document-content/office:body/office:text, whose child nodes go to rk.
+        /// child of office:document-content/office:body/office:text, whose child nodes go to
+        /// WriteParagraphContent.
         /// </summary>
         private static void Execute(XmlQueryRuntime runtime) {
             XmlQueryOutput output = runtime.Output;
@@ -523,7 +525,7 @@
                             output.WriteStartElement("w", "p", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
                             childIterator.Create(paragraph);
                             while (childIterator.MoveNext()) {
-                                rk(runtime, childIterator.Current);
+                                WriteParagraphContent(runtime, childIterator.Current);
                             }
                             output.WriteEndElement();
                         }
@@ -541,7 +543,7 @@
         /// Each element and text starts through a checked call, since it may be the first content
         /// of an element whose attributes were written unchecked.
         /// </summary>
-        private static void rk(XmlQueryRuntime runtime, XPathNavigator node) {
+        private static void WriteParagraphContent(XmlQueryRuntime runtime, XPathNavigator node) {
             XmlQueryOutput output = runtime.Output;
             if (node.NodeType == XPathNodeType.Text || node.NodeType == XPathNodeType.SignificantWhitespace || node.NodeType == XPathNodeType.Whitespace) {
                 output.WriteStartElement("w", "r", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
@@ -590,7 +592,7 @@
                 ContentIterator childIterator = default(ContentIterator);
                 childIterator.Create(node);
                 while (childIterator.MoveNext()) {
-                    rk(runtime, childIterator.Current);
+                    WriteParagraphContent(runtime, childIterator.Current);
                 }
             }
         }
@@ -606,26 +608,26 @@
             return navigatorThat.Clone();
         }
 
-        // The five keys over style:style elements by style:name, each with its own index id:
-        // h those in office:automatic-styles, i those in office:styles, j those of the graphic
-        // family, k those of the presentation family, l those with a style:graphic-properties child.
-        private static IList<XPathNavigator> h(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+        // The five keys over style:style elements by style:name, each with its own index id: those
+        // in office:automatic-styles, those in office:styles, those of the graphic family, those
+        // of the presentation family, and those with a style:graphic-properties child.
+        private static IList<XPathNavigator> AutomaticStyleKey(XmlQueryRuntime runtime, XPathNavigator context, string value) {
             return StyleKey(runtime, context, 0, value);
         }
 
-        private static IList<XPathNavigator> i(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+        private static IList<XPathNavigator> CommonStyleKey(XmlQueryRuntime runtime, XPathNavigator context, string value) {
             return StyleKey(runtime, context, 1, value);
         }
 
-        private static IList<XPathNavigator> j(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+        private static IList<XPathNavigator> GraphicStyleKey(XmlQueryRuntime runtime, XPathNavigator context, string value) {
             return StyleKey(runtime, context, 2, value);
         }
 
-        private static IList<XPathNavigator> k(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+        private static IList<XPathNavigator> PresentationStyleKey(XmlQueryRuntime runtime, XPathNavigator context, string value) {
             return StyleKey(runtime, context, 3, value);
         }
 
-        private static IList<XPathNavigator> l(XmlQueryRuntime runtime, XPathNavigator context, string value) {
+        private static IList<XPathNavigator> GraphicPropertiesStyleKey(XmlQueryRuntime runtime, XPathNavigator context, string value) {
             return StyleKey(runtime, context, 4, value);
         }
 
@@ -717,7 +719,7 @@
         /// a line drawn right to left or bottom to top needs: the shapetype's path always runs from
         /// the top-left to the bottom-right corner.
         /// </summary>
-        private static void cq(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator shape) {
+        private static void WriteLineGeometry(XmlQueryRuntime runtime, XPathNavigator current, XPathNavigator shape) {
             XmlQueryOutput output = runtime.Output;
             double x1 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(224), runtime.GetAtomizedName(127)));
             double y1 = ToPoints(shape.GetAttribute(runtime.GetAtomizedName(225), runtime.GetAtomizedName(127)));
@@ -738,7 +740,7 @@
         /// Writes the z-index into the open style attribute: the shape's draw:z-index plus 1,
         /// negative where the style runs the shape behind the text.
         /// </summary>
-        private static void cm(XmlQueryRuntime runtime, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
+        private static void WriteZIndex(XmlQueryRuntime runtime, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
             string zIndex = shapes[0].GetAttribute(runtime.GetAtomizedName(228), runtime.GetAtomizedName(39));
             double order = (zIndex.Length == 0) ? 1 : XsltConvert.ToDouble(zIndex) + 1;
             if (GraphicProperty(runtime, styles, 229, 9) == "background") {
@@ -751,7 +753,7 @@
         /// Writes into the open style attribute what the horizontal and vertical positions are
         /// relative to, each only where the style's value maps to a VML one.
         /// </summary>
-        private static void ed(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
+        private static void WritePositionRelative(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles, IList<XPathNavigator> shapes) {
             string horizontal = PositionRelativeTo(GraphicProperty(runtime, styles, 230, 9));
             if (horizontal != null) {
                 runtime.Output.WriteStringUnchecked(";mso-position-horizontal-relative:" + horizontal);
@@ -777,7 +779,7 @@
         /// <summary>
         /// Writes strokecolor and strokeweight onto v:shape, each only where the style has it.
         /// </summary>
-        private static void co(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
+        private static void WriteStrokeColorAndWeight(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
             XmlQueryOutput output = runtime.Output;
             string strokeColor = GraphicProperty(runtime, styles, 232, 127);
             if (strokeColor != null) {
@@ -796,7 +798,7 @@
         /// <summary>
         /// Writes stroked="f" onto v:shape where the style draws no stroke.
         /// </summary>
-        private static void cr(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
+        private static void WriteStroked(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
             if (GraphicProperty(runtime, styles, 234, 39) == "none") {
                 XmlQueryOutput output = runtime.Output;
                 output.WriteStartAttributeUnchecked("stroked");
@@ -809,7 +811,7 @@
         /// Writes a v:stroke child for a dashed stroke and for arrows at either end; no child where
         /// the style has none of them. Its start is checked, since it may be v:shape's first child.
         /// </summary>
-        private static void ej(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
+        private static void WriteStrokeElement(XmlQueryRuntime runtime, XPathNavigator current, IList<XPathNavigator> styles) {
             bool dashed = GraphicProperty(runtime, styles, 234, 39) == "dash";
             bool startArrow = !string.IsNullOrEmpty(GraphicProperty(runtime, styles, 235, 39));
             bool endArrow = !string.IsNullOrEmpty(GraphicProperty(runtime, styles, 236, 39));
@@ -841,7 +843,7 @@
         /// through the text or the style says nothing. Its start is checked, since it may be
         /// v:shape's first child.
         /// </summary>
-        private static void ei(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
+        private static void WriteWrap(XmlQueryRuntime runtime, IList<XPathNavigator> styles) {
             string wrapType;
             switch (GraphicProperty(runtime, styles, 237, 9)) {
                 case "none":
