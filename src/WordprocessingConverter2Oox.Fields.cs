@@ -19,9 +19,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" USERNAME \\* MERGEFORMAT ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		// This is an alias of the same output object, so writing through either reference goes to
-		// the same output.
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		// navigator starts null and is set from field here. Only navigator is moved onto the
 		// attribute below, and field is left where it was.
 		navigator = SyncToNavigator(navigator, field);
@@ -39,7 +36,7 @@ public static partial class WordprocessingConverter2Oox
 		}
 		// XsltConvert.ToString formats the double as an XPath number, so the attribute text is
 		// always "1" or "0", never "1.0". Both are accepted on/off values for w:fldLock.
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		// Children are iterated from field, not from navigator, which may now sit on the lock
 		// attribute. The fldLock attribute must be finished before this loop, because no attribute
@@ -70,7 +67,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" USERINITIALS \\* Upper  \\* MERGEFORMAT ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -81,7 +77,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -105,7 +101,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" AUTHOR ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -116,7 +111,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -140,7 +135,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" LASTSAVEDBY ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -151,7 +145,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -175,7 +169,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" COMMENTS ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -186,7 +179,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -210,7 +203,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" SUBJECT ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -221,7 +213,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -245,7 +237,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" KEYWORDS ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -256,7 +247,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -280,7 +271,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" TITLE ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -291,7 +281,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -319,7 +309,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked("USERNAME " + field.Value + "\\* MERGEFORMAT");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -330,7 +319,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -353,7 +342,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked("USERINITIALS " + field.Value + "\\* MERGEFORMAT");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -364,7 +352,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -387,7 +375,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked("USERADDRESS " + field.Value + "\\* MERGEFORMAT");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -398,7 +385,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())
@@ -481,7 +468,6 @@ public static partial class WordprocessingConverter2Oox
 		xmlQueryOutput.WriteStringUnchecked(" REVNUM ");
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		xmlQueryOutput.WriteStartAttributeUnchecked("w", "fldLock", "http://schemas.openxmlformats.org/wordprocessingml/2006/main");
-		System.Xml.Xsl.Runtime.XmlQueryOutput xmlQueryOutput2 = xmlQueryOutput;
 		navigator = SyncToNavigator(navigator, field);
 		double value;
 		if (!navigator.MoveToAttribute(runtime.GetAtomizedName(196), runtime.GetAtomizedName(6)) || !string.Equals(navigator.Value, "true"))
@@ -492,7 +478,7 @@ public static partial class WordprocessingConverter2Oox
 		{
 			value = 1.0;
 		}
-		xmlQueryOutput2.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
+		xmlQueryOutput.WriteStringUnchecked(System.Xml.Xsl.Runtime.XsltConvert.ToString(value));
 		xmlQueryOutput.WriteEndAttributeUnchecked();
 		contentIterator.Create(field);
 		while (contentIterator.MoveNext())

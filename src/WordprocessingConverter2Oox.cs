@@ -66,7 +66,7 @@
             XPathNavigator stylesDocument = runtime.ExternalContext.GetDataSource("styles.xml", "file:///d:/pptTranslator/Excel/sustenance/sf1/source/Word/Converter/resources/odf2oox/2oox-shapes.xsl");
             // If styles.xml cannot be loaded, no styles match, and each union below yields only
             // the keyed nodes.
-            if ((stylesDocument != null)) {
+            if (stylesDocument != null) {
                 ElementContentIterator rootIterator = default(ElementContentIterator);
                 ElementContentIterator containerIterator = default(ElementContentIterator);
                 ElementContentIterator styleIterator = default(ElementContentIterator);
