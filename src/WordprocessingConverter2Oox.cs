@@ -199,7 +199,7 @@
 
             int leftIndex;
             int rightIndex;
-            XPathNavigator nested;
+            XPathNavigator inputNode;
             SetIteratorResult result;
 
             // UnionIterator is fed one node at a time. NeedLeftNode asks for the next keyed node
@@ -214,24 +214,24 @@
             XmlQueryNodeSequence combinedNodes1 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union1.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union1.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes1.AddClone(union1.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
@@ -244,24 +244,24 @@
             XmlQueryNodeSequence combinedNodes2 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union2.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union2.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes2.AddClone(union2.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
@@ -279,24 +279,24 @@
             XmlQueryNodeSequence combinedNodes3 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union3.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union3.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes3.AddClone(union3.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
@@ -307,24 +307,24 @@
             XmlQueryNodeSequence combinedNodes4 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union4.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union4.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes4.AddClone(union4.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
@@ -335,24 +335,24 @@
             XmlQueryNodeSequence combinedNodes5 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union5.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union5.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes5.AddClone(union5.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
@@ -363,24 +363,24 @@
             XmlQueryNodeSequence combinedNodes6 = new XmlQueryNodeSequence();
             leftIndex = 0;
             rightIndex = 0;
-            nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
-            while ((result = union6.MoveNext(nested)) != SetIteratorResult.NoMoreNodes) {
+            inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+            while ((result = union6.MoveNext(inputNode)) != SetIteratorResult.NoMoreNodes) {
                 switch (result) {
                     case SetIteratorResult.NeedLeftNode:
                         leftIndex++;
-                        nested = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
+                        inputNode = (leftIndex < orderedKeyedNodes.Count) ? orderedKeyedNodes[leftIndex] : null;
                         break;
                     case SetIteratorResult.InitRightIterator:
                         rightIndex = 0;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     case SetIteratorResult.NeedRightNode:
                         rightIndex++;
-                        nested = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
+                        inputNode = (rightIndex < matchingStyles.Count) ? matchingStyles[rightIndex] : null;
                         break;
                     default:
                         combinedNodes6.AddClone(union6.Current);
-                        nested = null;
+                        inputNode = null;
                         break;
                 }
             }
